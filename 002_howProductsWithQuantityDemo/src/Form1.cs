@@ -178,6 +178,20 @@ namespace howProductsWithQuantityDemo
                 btnViewResults.Enabled = true;
             }
         }       
+
+        private void btnViewResults_Click(object sender, System.EventArgs e)
+        {
+            if(saveTransformation.ShowDialog() == DialogResult.OK)
+            {
+                // The stylesheet reads the typed text as its parameter named quantity.
+                XsltArgumentList xslArg = new XsltArgumentList();
+                xslArg.AddParam("quantity", "", txtQuantity.Text);
+                using (StreamWriter writer = new StreamWriter(saveTransformation.FileName))
+                {
+                    xsltDoc.Transform(xmlDoc, xslArg, writer);
+                }
+            }
+        }
         private void button1_Click(object sender, EventArgs e)
         {
             if(openXSLTFile.ShowDialog() == DialogResult.OK)
