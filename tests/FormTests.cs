@@ -63,11 +63,13 @@ public class FormTests
         Run(() => new ExtensionDemo::howProductsWithQuantityDemo.Form1(), form =>
         {
             Control save = form.Controls["btnViewResults"];
-            Click(form, "button1", Path.Combine(Samples, "shippingCost.xsl"));
             Click(form, "btnLoadXMLFile", null);
             Assert.False(save.Enabled);
             Click(form, "btnLoadXMLFile", Path.Combine(Samples, "products.xml"));
             Assert.True(save.Enabled);
+            Click(form, "btnViewResults", output);
+            Assert.False(File.Exists(output));
+            Click(form, "button1", Path.Combine(Samples, "shippingCost.xsl"));
             Click(form, "btnViewResults", output);
         });
         XmlElement widget = (XmlElement)Saved(output).SelectSingleNode("/products/product[@name='Widget']");
@@ -82,6 +84,8 @@ public class FormTests
         Run(() => new ParametersDemo::howProductsWithQuantityDemo.Form1(), form =>
         {
             Click(form, "btnLoadXMLFile", Path.Combine(Samples, "products.xml"));
+            Click(form, "btnViewResults", output);
+            Assert.False(File.Exists(output));
             Click(form, "button1", Path.Combine(Samples, "quantity.xsl"));
             form.Controls["txtQuantity"].Text = "5";
             Click(form, "btnViewResults", output);

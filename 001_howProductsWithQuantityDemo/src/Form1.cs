@@ -148,6 +148,11 @@ namespace howProductsWithQuantityDemo
 
 		private void btnViewResults_Click(object sender, System.EventArgs e)
 		{
+			if (xsltDoc == null)
+			{
+				MessageBox.Show("Load an XSLT file first.");
+				return;
+			}
 			if (saveTransformation.ShowDialog()==DialogResult.OK)
 			{
 				// create 'external extension object'				

@@ -181,6 +181,11 @@ namespace howProductsWithQuantityDemo
 
         private void btnViewResults_Click(object sender, System.EventArgs e)
         {
+            if(xsltDoc == null)
+            {
+                MessageBox.Show("Load an XSLT file first.");
+                return;
+            }
             if(saveTransformation.ShowDialog() == DialogResult.OK)
             {
                 // The stylesheet reads the typed text as its parameter named quantity.
