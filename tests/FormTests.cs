@@ -69,7 +69,7 @@ public class FormTests
             Assert.True(save.Enabled);
             Click(form, "btnViewResults", output);
             Assert.False(File.Exists(output));
-            Click(form, "button1", Path.Combine(Samples, "shippingCost.xsl"));
+            Click(form, "btnLoadXSLTFile", Path.Combine(Samples, "shippingCost.xsl"));
             Click(form, "btnViewResults", output);
         });
         XmlElement widget = (XmlElement)Saved(output).SelectSingleNode("/products/product[@name='Widget']");
@@ -86,7 +86,7 @@ public class FormTests
             Click(form, "btnLoadXMLFile", Path.Combine(Samples, "products.xml"));
             Click(form, "btnViewResults", output);
             Assert.False(File.Exists(output));
-            Click(form, "button1", Path.Combine(Samples, "quantity.xsl"));
+            Click(form, "btnLoadXSLTFile", Path.Combine(Samples, "quantity.xsl"));
             form.Controls["txtQuantity"].Text = "5";
             Click(form, "btnViewResults", output);
         });

@@ -15,7 +15,7 @@ namespace howProductsWithQuantityDemo
 		private System.Xml.Xsl.XslTransform xsltDoc = null;
 		private System.Windows.Forms.Button btnLoadXMLFile;
 		private System.Windows.Forms.Button btnViewResults;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button btnLoadXSLTFile;
 		private System.Windows.Forms.OpenFileDialog openXSLTFile;
 		private System.Windows.Forms.SaveFileDialog saveTransformation;
 		/// <summary>
@@ -56,7 +56,7 @@ namespace howProductsWithQuantityDemo
 			this.openXMLFile = new System.Windows.Forms.OpenFileDialog();
 			this.btnLoadXMLFile = new System.Windows.Forms.Button();
 			this.btnViewResults = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
+			this.btnLoadXSLTFile = new System.Windows.Forms.Button();
 			this.openXSLTFile = new System.Windows.Forms.OpenFileDialog();
 			this.saveTransformation = new System.Windows.Forms.SaveFileDialog();
 			this.SuspendLayout();
@@ -84,14 +84,14 @@ namespace howProductsWithQuantityDemo
 			this.btnViewResults.Text = "Save Results";
 			this.btnViewResults.Click += new System.EventHandler(this.btnViewResults_Click);
 			// 
-			// button1
+			// btnLoadXSLTFile
 			// 
-			this.button1.Location = new System.Drawing.Point(256, 8);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(168, 24);
-			this.button1.TabIndex = 5;
-			this.button1.Text = "Load an XSLT File";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.btnLoadXSLTFile.Location = new System.Drawing.Point(256, 8);
+			this.btnLoadXSLTFile.Name = "btnLoadXSLTFile";
+			this.btnLoadXSLTFile.Size = new System.Drawing.Size(168, 24);
+			this.btnLoadXSLTFile.TabIndex = 5;
+			this.btnLoadXSLTFile.Text = "Load an XSLT File";
+			this.btnLoadXSLTFile.Click += new System.EventHandler(this.btnLoadXSLTFile_Click);
 			// 
 			// openXSLTFile
 			// 
@@ -107,7 +107,7 @@ namespace howProductsWithQuantityDemo
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.ClientSize = new System.Drawing.Size(488, 77);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {
-																			  this.button1,
+																			  this.btnLoadXSLTFile,
 																			  this.btnViewResults,
 																			  this.btnLoadXMLFile});
 			this.Name = "Form1";
@@ -169,7 +169,7 @@ namespace howProductsWithQuantityDemo
 			}
 		}
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnLoadXSLTFile_Click(object sender, System.EventArgs e)
 		{
 			if(openXSLTFile.ShowDialog() == DialogResult.OK)
 			{
