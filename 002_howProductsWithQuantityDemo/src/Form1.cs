@@ -22,8 +22,9 @@ namespace howProductsWithQuantityDemo
         private System.Windows.Forms.Button btnLoadXSLTFile;
         private System.Windows.Forms.OpenFileDialog openXSLTFile;
         private System.Windows.Forms.SaveFileDialog saveTransformation;
-        private XmlDocument xmlDoc;
-        private XslTransform xsltDoc;
+        // Both stay null until the user picks a file through the matching button.
+        private XmlDocument xmlDoc = null;
+        private XslTransform xsltDoc = null;
 
         /// <summary>
         /// Required designer variable.
@@ -35,10 +36,6 @@ namespace howProductsWithQuantityDemo
             //
             // Required for Windows Form Designer support
             //
-            xmlDoc = null;
-            // Both stay null until the user picks a file through the matching button.
-            xsltDoc = null;
-
             InitializeComponent();
         }
 
